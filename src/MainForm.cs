@@ -623,8 +623,9 @@ namespace AlriRex
 		private void MenuEditSelect(object sender, System.EventArgs e)
 		{
 			// Paste is enabled only when the clipboard holds text.
+			// Mono gives null for an empty clipboard.
 			IDataObject idata = Clipboard.GetDataObject();
-			if(idata.GetDataPresent(DataFormats.Text)){menuItemPaste.Enabled = true;}
+			if(idata != null && idata.GetDataPresent(DataFormats.Text)){menuItemPaste.Enabled = true;}
 			else{menuItemPaste.Enabled = false;}
 			
 			// When neither box has focus, Select All, Cut, Copy and Delete keep their last state.
