@@ -262,25 +262,26 @@ namespace AlriRex.Tests
 		[Test]
 		public void OptionStyleButtonChoosesFontAndColours()
 		{
-			WriteConfig("Title.Font.Style", "Bold Italic");
-			WriteConfig("Title.Back.Color", "ff102030");
 			MainForm f = Open();
 			Form option = null;
 			Answer(delegate(Form o)
 			{
 				option = o;
+				Get<TextBox>(o, "textBoxFontTitle").Text = FontFamily.GenericSansSerif.Name + ",Bold Italic,14,Black,ff102030,";
+				Get<TextBox>(o, "textBoxFontRichEdit").Text = FontFamily.GenericSansSerif.Name + ",Bold,9,Red,Blue,";
 				Get<Button>(o, "buttonSelectFontTitle").PerformClick();
 				Get<Button>(o, "buttonFontRichEdit").PerformClick();
 				Get<Button>(o, "buttonOk").PerformClick();
 			}, Ok, Ok, Cancel);
 			Click(f, "menuItemOption");
 			TextBox title = Get<TextBox>(option, "textBoxFontTitle");
-			StringAssert.Contains(",Bold Italic,14,Black,ff102030,", title.Text);
+			Assert.AreEqual(FontFamily.GenericSansSerif.Name + ",Bold Italic,14,Black,ff102030,", title.Text);
 			AlriRex.Control.Edit e = EditOf(f);
 			Assert.AreEqual(FontStyle.Bold | FontStyle.Italic, e.TitleBox.Font.Style);
 			Assert.AreEqual(Color.FromArgb(0x10, 0x20, 0x30).ToArgb(), e.TitleBox.BackColor.ToArgb());
 			Assert.AreEqual("ff102030", Option("Title.Back.Color"));
-			Assert.AreEqual("Regular", Option("Edit.Font.Style"));
+			Assert.AreEqual("Bold", Option("Edit.Font.Style"));
+			Assert.AreEqual(Color.Blue, e.EditArea.BackColor);
 		}
 
 		[Test]
