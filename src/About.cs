@@ -96,7 +96,7 @@ namespace AlriRex
 			// linkLabelUrl
 			// 
 			this.linkLabelUrl.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.linkLabelUrl.LinkArea = new System.Windows.Forms.LinkArea(4, 31);
+			this.linkLabelUrl.LinkArea = new System.Windows.Forms.LinkArea(4, 28);
 			this.linkLabelUrl.Location = new System.Drawing.Point(8, 80);
 			this.linkLabelUrl.Name = "linkLabelUrl";
 			this.linkLabelUrl.Size = new System.Drawing.Size(216, 16);
@@ -176,9 +176,9 @@ namespace AlriRex
 		{
 			//リンク先を処理したURLのみ特定
 			string Url = linkLabelUrl.Text;
-			// Must match LinkArea(4, 31): it skips the four-character "URL " prefix. Editing the
+			// Must match LinkArea(4, 28): it skips the four-character "URL " prefix. Editing the
 			// label text alone opens the wrong target or throws ArgumentOutOfRangeException.
-			Url = Url.Substring(4, 31);
+			Url = Url.Substring(4, 28);
 			//URLをシステムで開く
 			System.Diagnostics.Process.Start(Url);
 		}

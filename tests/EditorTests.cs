@@ -308,5 +308,22 @@ namespace AlriRex.Tests
 			System.Windows.Forms.Control[] l = a.Controls.Find("labelVersion", false);
 			Assert.AreEqual("Ver 1.0.0.0", l[0].Text);
 		}
+
+		[Test]
+		public void AboutUrlLinkIsTheAddressShown()
+		{
+			About a = new About();
+			forms.Add(a);
+			LinkLabel l = Get<LinkLabel>(a, "linkLabelUrl");
+			Assert.AreEqual(l.Text.Substring("URL ".Length), l.Text.Substring(l.LinkArea.Start, l.LinkArea.Length));
+		}
+
+		[Test]
+		public void HelpFileLiesBesideTheProgram()
+		{
+			string help = Get<HelpProvider>(Open(), "helpProvider").HelpNamespace;
+			StringAssert.StartsWith(Application.StartupPath, help);
+			Assert.IsTrue(File.Exists(help));
+		}
 	}
 }
