@@ -135,14 +135,15 @@ namespace AlriRex.Tests
 		[Test]
 		public void SaveMergesTitleBackAsFirstLine()
 		{
+			File.WriteAllText(file, "題名\n本文");
 			MainForm f = Open();
 			AlriRex.Control.Edit e = EditOf(f);
 			Click(f, "menuItemTitleSwitch");
-			e.TitleBox.Text = "New";
+			e.TitleBox.Text = "新しい題名";
 			Click(f, "menuItemSave");
-			Assert.AreEqual("New\nbody", File.ReadAllText(file));
-			Assert.AreEqual("New", e.TitleBox.Text);
-			Assert.AreEqual("body", e.EditArea.Text);
+			Assert.AreEqual("新しい題名\n本文", File.ReadAllText(file));
+			Assert.AreEqual("新しい題名", e.TitleBox.Text);
+			Assert.AreEqual("本文", e.EditArea.Text);
 		}
 
 		[Test]

@@ -445,7 +445,7 @@ namespace AlriRex.Control
 		/// </summary>
 		public void SaveText(string FileName)
 		{
-			EditBox.SaveFile(FileName, RichTextBoxStreamType.PlainText);		//本文欄の文字列をファイルへ保存
+			System.IO.File.WriteAllText(FileName, EditBox.Text, System.Text.Encoding.Default);	//本文欄の文字列をファイルへ保存
 			SavesText = EditBox.Text;											//比較用に本文の文字列を取っておく
 			// Parent must be set. The caption loses its changed mark because the saved text is now
 			// the baseline.
