@@ -497,6 +497,7 @@ namespace AlriRex
 			System.Windows.Forms.Form f = new Option();
 			// The settings are reloaded only when the dialog ends with OK.
 			if(f.ShowDialog() == DialogResult.OK){Reset();}
+			f.Dispose();
 		}
 		#endregion
 
@@ -523,6 +524,7 @@ namespace AlriRex
 		{
 			System.Windows.Forms.Form f = new About();
 			f.ShowDialog();
+			f.Dispose();
 		}
 		#endregion
 		

@@ -129,7 +129,17 @@ namespace AlriRex.Tests
 		[Test]
 		public void OpenShowsFileText()
 		{
-			Assert.AreEqual("Title\nbody", EditOf(Open()).EditArea.Text);
+			MainForm f = Open();
+			AlriRex.Control.Edit e = EditOf(f);
+			Assert.AreEqual("Title\nbody", e.EditArea.Text);
+			// 別のファイルを読み込むと、前のファイルの変更表示と履歴は残らない
+			e.EditArea.Focus();
+			Type(e.EditArea, "x");
+			File.WriteAllText(file, "other");
+			e.LoadText(file);
+			Assert.AreEqual("AlriRex", f.Text);
+			Key(e.EditArea, (char)26);
+			Assert.AreEqual("other", e.EditArea.Text);
 		}
 
 		[Test]
@@ -184,6 +194,22 @@ namespace AlriRex.Tests
 			Key(box, (char)25);
 			Click(f, "menuItemRedo");
 			Assert.AreEqual("Title\nbody1234", box.Text);
+
+			// 後退だけの編集も戻した後にやり直せ、戻した後の削除でやり直しは消える
+			f = Open();
+			box = EditOf(f).EditArea;
+			box.Focus();
+			Key(box, '\b');
+			box.Select(box.TextLength - 1, 1);
+			box.SelectedText = "";
+			Key(box, (char)26);
+			Key(box, (char)25);
+			Assert.AreEqual("Title\nbod", box.Text);
+			Key(box, (char)26);
+			box.Select(0, 1);
+			Click(f, "menuItemDelete");
+			Key(box, (char)25);
+			Assert.AreEqual("itle\nbody", box.Text);
 		}
 
 		[Test]

@@ -72,8 +72,8 @@ namespace AlriRex.Control
 		bool underChenge;													//Undo Redo実行中
 
 		/// <summary>
-		/// False until the first LoadText. While false, body changes are recorded onto the body
-		/// undo stack whatever has focus.
+		/// False until the first LoadText, and again while each LoadText loads. While false, body
+		/// changes are recorded onto the body undo stack whatever has focus.
 		/// </summary>
 		bool LoadFlag;														//ロードフラグ
 
@@ -432,8 +432,15 @@ namespace AlriRex.Control
 		public void LoadText(string FileName)
 		{
 			EditBox.Focus();													//本文欄へフォーカスを移動
-			// LoadFlag is still false while the file loads, so the TextChanged push records the
-			// loaded text even if Focus did not take.
+			// Each load starts as a new document: the previous file's history is dropped, and
+			// with SavesText null and LoadFlag false the TextChanged push records the loaded text
+			// even if Focus did not take, and the caption shows no change.
+			TitleUndoStack.Clear();
+			TitleRedoStack.Clear();
+			EditUndoStack.Clear();
+			EditRedoStack.Clear();
+			SavesText = null;
+			LoadFlag = false;
 			EditBox.LoadFile(FileName, RichTextBoxStreamType.PlainText);		//本文欄にファイルの文字列をロード
 			LoadFlag = true;													//フラグを立てる
 			// Only the body is kept as the baseline for ChengePoint.
@@ -469,10 +476,10 @@ namespace AlriRex.Control
 					return;
 				//文字列が打ち込まれた場合
 				default:
-					// Characters below 32, such as Backspace and Enter, leave redo alone. KeyPress
-					// runs before the character is inserted, so AddRedo records the text as it was
-					// before this key.
-					if(e.KeyChar > 31)
+					// Printable characters, Backspace and Enter clear redo; other characters below
+					// 32 leave it alone. KeyPress runs before the character is inserted, so AddRedo
+					// records the text as it was before this key.
+					if(e.KeyChar > 31 || e.KeyChar == '\b' || e.KeyChar == '\r')
 					{
 						ClearRedo();
 						AddRedo();
@@ -524,8 +531,8 @@ namespace AlriRex.Control
 					return;
 				//文字列が打ち込まれた場合
 				default:
-					// Same rule as the title handler: only printable characters clear redo.
-					if(e.KeyChar > 31)
+					// Same rule as the title handler.
+					if(e.KeyChar > 31 || e.KeyChar == '\b' || e.KeyChar == '\r')
 					{
 						ClearRedo();
 						AddRedo();
@@ -883,6 +890,9 @@ namespace AlriRex.Control
 		/// </summary>
 		public void TextCut()
 		{
+			// Cut, paste and delete are edits, so like a typed key they clear redo.
+			ClearRedo();
+			AddRedo();
 			// Cut and copy act only on a non-empty selection. Focus can be in at most one box, so
 			// at most one branch runs.
 			if(textBoxTitle.ContainsFocus == true && textBoxTitle.SelectionLength > 0)
@@ -915,6 +925,8 @@ namespace AlriRex.Control
 		/// </summary>
 		public void TextPaste()
 		{
+			ClearRedo();
+			AddRedo();
 			// Paste needs no selection: it inserts at the caret or replaces the selection.
 			if(textBoxTitle.ContainsFocus == true)
 			{
@@ -948,6 +960,8 @@ namespace AlriRex.Control
 		/// </summary>
 		public void TextDelete()
 		{
+			ClearRedo();
+			AddRedo();
 			if(this.textBoxTitle.ContainsFocus == true)
 			{
 				//範囲選択されているなら
