@@ -451,7 +451,7 @@ namespace AlriRex
 		private void BeforeClose(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// 変更がないか確認、ある場合ダイアログを出して聞く。
-			if(((XmlNode)((XmlNode)AppConfig.Root)["Option"])["Basic.AutoSave"].InnerText == Boolean.TrueString)
+			if(AppConfig.Root["Option"]["Basic.AutoSave"].InnerText == Boolean.TrueString)
 			{
 				// With AutoSave on, the file is saved on every close without asking, whether or
 				// not edit.ChengePoint is set.

@@ -585,7 +585,7 @@ namespace AlriRex.Control
 					data = (EditData)TitleUndoStack[TitleUndoStack.Count - 1];
 
 					//スタックのデータと現在のテキストボックスのデータが同じなら
-					if((string)data.Value == textBoxTitle.Text)
+					if(data.Value == textBoxTitle.Text)
 					{
 						// Skipping a duplicate is what stops Undo's restored text from being
 						// pushed again when its TextChanged fires.
@@ -629,7 +629,7 @@ namespace AlriRex.Control
 					data = (EditData)EditUndoStack[EditUndoStack.Count - 1];
 
 					//スタックのデータと現在のテキストボックスのデータが同じなら
-					if((string)data.Value == EditBox.Text)
+					if(data.Value == EditBox.Text)
 					{
 						return false;
 					}
@@ -746,7 +746,7 @@ namespace AlriRex.Control
 					data = (EditData)TitleRedoStack[TitleRedoStack.Count - 1];
 
 					//スタックのデータと現在のテキストボックスのデータが同じなら
-					if((string)data.Value == textBoxTitle.Text)
+					if(data.Value == textBoxTitle.Text)
 					{
 						// A redo entry equal to the current text is not pushed twice.
 						return false;
@@ -785,7 +785,7 @@ namespace AlriRex.Control
 					data = (EditData)EditRedoStack[EditRedoStack.Count - 1];
 
 					//スタックのデータと現在のテキストボックスのデータが同じなら
-					if((string)data.Value == EditBox.Text)
+					if(data.Value == EditBox.Text)
 					{
 						return false;
 					}
