@@ -292,7 +292,7 @@ namespace AlriRex
 			// 
 			this.menuItemTitleSwitch.Index = 0;
 			this.menuItemTitleSwitch.Text = "題名別表示(&T)";
-			this.menuItemTitleSwitch.Click += new System.EventHandler(this.TitleOn);
+			this.menuItemTitleSwitch.Click += new System.EventHandler(this.TitleSwitch);
 			// 
 			// menuItem5
 			// 
@@ -404,11 +404,10 @@ namespace AlriRex
 			AppConfig = new Config(this);
 			
 			// 制限値反映
-			System.Xml.XmlNode OptionNode = AppConfig.Root;
+			System.Xml.XmlNode RootNode = AppConfig.Root;
 
-			// OptionNode here holds the root. ChildNode is the Option section, whose keys Check
-			// has filled.
-			XmlNode ChildNode = OptionNode["Option"];
+			// ChildNode is the Option section, whose keys Check has filled.
+			XmlNode ChildNode = RootNode["Option"];
 			edit.StackLength = Convert.ToInt32(ChildNode["Basic.UndoRedoMax"].InnerText);
 
 			// 題名反映
@@ -535,7 +534,7 @@ namespace AlriRex
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void TitleOn(object sender, System.EventArgs e)
+		private void TitleSwitch(object sender, System.EventArgs e)
 		{
 			// Only menuItemTitleSwitch is wired to this handler, so sender is that item. Its
 			// Checked state marks whether the title is split off, and FileSave relies on it too.

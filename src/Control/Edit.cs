@@ -404,21 +404,21 @@ namespace AlriRex.Control
 
 				// With title "A" and body "b" the compared string is "A\nb". An empty title
 				// compares the body alone.
-				string Title = "";
+				string CompareText = "";
 				//題名が空白でない場合
 				if(textBoxTitle.Text.Length > 0)
 				{
 					//保存比較用文字列作成
-					Title = textBoxTitle.Text + "\n" +								//題名文字列
+					CompareText = textBoxTitle.Text + "\n" +						//題名文字列
 						EditBox.Text;												//本文文字列
 				}
 				else
 				{
 					//保存比較用文字列作成
-					Title = EditBox.Text;											//本文文字列
+					CompareText = EditBox.Text;										//本文文字列
 				}
 				//違っていたら
-				if(SavesText != Title)
+				if(SavesText != CompareText)
 					return true;
 				
 				return false;
