@@ -176,9 +176,8 @@ namespace AlriRex
 		{
 			//リンク先を処理したURLのみ特定
 			string Url = linkLabelUrl.Text;
-			// Must match LinkArea(4, 28): it skips the four-character "URL " prefix. Editing the
-			// label text alone opens the wrong target or throws ArgumentOutOfRangeException.
-			Url = Url.Substring(4, 28);
+			// LinkArea skips the four-character "URL " prefix.
+			Url = Url.Substring(linkLabelUrl.LinkArea.Start, linkLabelUrl.LinkArea.Length);
 			//URLをシステムで開く
 			System.Diagnostics.Process.Start(Url);
 		}
@@ -187,9 +186,8 @@ namespace AlriRex
 		{
 			//リンク先を処理したメールリンクを特定
 			string Url = linkLabelMail.Text;
-			// Must match LinkArea(5, 23), skipping "Mail ". The mailto: prefix makes the shell
-			// open a mail client.
-			Url = Url.Substring(5, 23);
+			// LinkArea skips "Mail ". The mailto: prefix makes the shell open a mail client.
+			Url = Url.Substring(linkLabelMail.LinkArea.Start, linkLabelMail.LinkArea.Length);
 			//メールリンクをシステムで開く
 			System.Diagnostics.Process.Start("mailto:" + Url);
 		}

@@ -374,9 +374,9 @@ namespace AlriRex
 
 		private void UpDownUndoMax_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Keeps a typed value within the Maximum of 999 set in InitializeComponent.
-			if(UpDownUndoMax.Value>999) {
-				UpDownUndoMax.Value = 999;
+			// Keeps a typed value within the Maximum set in InitializeComponent.
+			if(UpDownUndoMax.Value>UpDownUndoMax.Maximum) {
+				UpDownUndoMax.Value = UpDownUndoMax.Maximum;
 			}
 		}
 	}

@@ -456,7 +456,7 @@ namespace AlriRex.Control
 			SavesText = EditBox.Text;											//比較用に本文の文字列を取っておく
 			// Parent must be set. The caption loses its changed mark because the saved text is now
 			// the baseline.
-			Parent.Text = "AlriRex";										//タイトル「変更」を消しておく
+			Parent.Text = MainForm.appTitleText;							//タイトル「変更」を消しておく
 		}
 
 		#region イベント
@@ -508,11 +508,11 @@ namespace AlriRex.Control
 				if(ChengePoint)
 				{
 					// Parent must be set; its caption is overwritten.
-					Parent.Text = "AlriRex [変更]";
+					Parent.Text = MainForm.appTitleText + " [変更]";
 				}
 				else
 				{
-					Parent.Text = "AlriRex";
+					Parent.Text = MainForm.appTitleText;
 				}
 			}
 		}
@@ -557,11 +557,11 @@ namespace AlriRex.Control
 				//内容が変更されたら
 				if(ChengePoint)
 				{
-					Parent.Text = "AlriRex [変更]";
+					Parent.Text = MainForm.appTitleText + " [変更]";
 				}
 				else
 				{
-					Parent.Text = "AlriRex";
+					Parent.Text = MainForm.appTitleText;
 				}
 			}
 		}
