@@ -615,7 +615,6 @@ namespace AlriRex
 
 		#region 編集メニューのイベント
 
-		#region 編集チャンク
 		/// <summary>
 		/// 編集イベント（メニューが開かれる前に実行）
 		/// </summary>
@@ -749,8 +748,6 @@ namespace AlriRex
 		{
             edit.TextSelectAll();
 		}
-		#endregion
-		
 		#endregion
   }
 }
